@@ -33,7 +33,7 @@ namespace HelloAdoNetActivityPack {
             string resourceName = this.FindResource();
             System.IO.Stream stream = typeof(Workflow1).Assembly.GetManifestResourceStream(resourceName);
             System.Xml.XmlReader reader = null;
-            System.Xaml.XamlReader xamlSchemaContextReader = null;
+            System.Xaml.XamlReader xamlReader = null;
             System.Xaml.XamlObjectWriter writer = null;
             try {
                 System.Xaml.XamlSchemaContext schemaContext = XamlStaticHelperNamespace._XamlStaticHelper.SchemaContext;
@@ -41,19 +41,19 @@ namespace HelloAdoNetActivityPack {
                 XamlXmlReaderSettings readerSettings = new XamlXmlReaderSettings();
                 readerSettings.LocalAssembly = System.Reflection.Assembly.GetExecutingAssembly();
                 readerSettings.AllowProtectedMembersOnRoot = true;
-                xamlSchemaContextReader = new XamlXmlReader(reader, schemaContext, readerSettings);
+                xamlReader = new XamlXmlReader(reader, schemaContext, readerSettings);
                 XamlObjectWriterSettings writerSettings = new XamlObjectWriterSettings();
                 writerSettings.RootObjectInstance = this;
                 writerSettings.AccessLevel = System.Xaml.Permissions.XamlAccessLevel.PrivateAccessTo(typeof(Workflow1));
                 writer = new XamlObjectWriter(schemaContext, writerSettings);
-                System.Xaml.XamlServices.Transform(xamlSchemaContextReader, writer);
+                System.Xaml.XamlServices.Transform(xamlReader, writer);
             }
             finally {
                 if ((reader != null)) {
                     ((System.IDisposable)(reader)).Dispose();
                 }
-                if ((xamlSchemaContextReader != null)) {
-                    ((System.IDisposable)(xamlSchemaContextReader)).Dispose();
+                if ((xamlReader != null)) {
+                    ((System.IDisposable)(xamlReader)).Dispose();
                 }
                 if ((writer != null)) {
                     ((System.IDisposable)(writer)).Dispose();
@@ -170,8 +170,8 @@ namespace XamlStaticHelperNamespace
         /// public key token, dropping version and culture. The second Load is not caught, so its
         /// failure propagates.
         /// </summary>
-        private static System.Reflection.Assembly Load(string assemblyNameVal) {
-            System.Reflection.AssemblyName assemblyName = new System.Reflection.AssemblyName(assemblyNameVal);
+        private static System.Reflection.Assembly Load(string assemblyFullName) {
+            System.Reflection.AssemblyName assemblyName = new System.Reflection.AssemblyName(assemblyFullName);
             byte[] publicKeyToken = assemblyName.GetPublicKeyToken();
             System.Reflection.Assembly assembly = null;
             try
@@ -180,12 +180,12 @@ namespace XamlStaticHelperNamespace
             }
             catch (System.Exception)
             {
-                System.Reflection.AssemblyName assemblyName2 = new System.Reflection.AssemblyName(assemblyName.Name);
+                System.Reflection.AssemblyName shortAssemblyName = new System.Reflection.AssemblyName(assemblyName.Name);
                 if ((publicKeyToken != null))
                 {
-                    assemblyName2.SetPublicKeyToken(publicKeyToken);
+                    shortAssemblyName.SetPublicKeyToken(publicKeyToken);
                 }
-                assembly = System.Reflection.Assembly.Load(assemblyName2);
+                assembly = System.Reflection.Assembly.Load(shortAssemblyName);
             }
             return assembly;
         }
